@@ -54,10 +54,10 @@ public class MovePlayer : MonoBehaviour
         input = new Vector3(Input.GetAxisRaw("Horizontal"), 0f, Input.GetAxisRaw("Vertical"));
 
         // Force is only added below maxSpeed. This limits acceleration rather than clamping the
-        // velocity itself.
+        // velocity itself. It is scaled by the frame's time, so it does not depend on frame rate.
         if (rb.velocity.magnitude < maxSpeed)
         {
-            rb.AddForce(input * moveSpeed);
+            rb.AddForce(input * moveSpeed * Time.deltaTime, ForceMode.Impulse);
         }
 
         // These hints match the placement costs below. SetCountText clears them, and the next
@@ -78,9 +78,9 @@ public class MovePlayer : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
-        // Without a backpack, logs are still added while the count is 20 or less, so the count can
-        // reach 21. Each tree also gives a sapling.
-        if (col.gameObject.tag == "Tree" && (logs <= 20 || hasBackpack))
+        // Without a backpack, logs are added while the count is below 20, so it stops at 20. Each
+        // tree also gives a sapling.
+        if (col.gameObject.tag == "Tree" && (logs < 20 || hasBackpack))
         {
             logs = logs + 1;
             saplings = saplings + 1;

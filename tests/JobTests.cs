@@ -97,17 +97,17 @@ public class JobTests
     }
 
     [Fact]
-    public void LogsStopAt21WithoutABackpack()
+    public void LogsStopAt20WithoutABackpack()
     {
         StartGame();
-        move.logs = 21;
+        move.logs = 20;
         Touch("Tree(Clone)");
         Run("run", "run");
-        Assert.Equal(21, move.logs);
+        Assert.Equal(20, move.logs);
         move.hasBackpack = true;
         Touch("Tree(Clone)");
         Run("run");
-        Assert.Equal(22, move.logs);
+        Assert.Equal(21, move.logs);
         Assert.Equal("You have a backpack! :)", move.backpackText.text);
     }
 

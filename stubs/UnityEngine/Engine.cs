@@ -186,8 +186,14 @@ public class Rigidbody : Component
     public float drag;
     internal Vector3 force;
 
-    public void AddForce(Vector3 force) => this.force = this.force + force;
+    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+    {
+        if (mode == ForceMode.Impulse) velocity = velocity + force;
+        else this.force = this.force + force;
+    }
 }
+
+public enum ForceMode { Force, Impulse }
 
 public class Collider : Component
 {
