@@ -84,8 +84,7 @@ public static class Engine
         List<GameObject> solids = objects.FindAll(o => o.activeInHierarchy && o.GetComponent<Collider>() != null);
         foreach (Rigidbody body in objects.FindAll(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).OfType<Rigidbody>())
         {
-            body.velocity = (body.velocity + body.force * dt) * Math.Max(0, 1 - body.drag * dt);
-            body.force = new Vector3();
+            body.velocity = body.velocity * Math.Max(0, 1 - body.drag * dt);
             body.transform.position = body.transform.position + body.velocity * dt;
         }
         var now = new HashSet<(GameObject, GameObject)>();
@@ -184,16 +183,14 @@ public class Rigidbody : Component
 {
     public Vector3 velocity;
     public float drag;
-    internal Vector3 force;
 
-    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-    {
-        if (mode == ForceMode.Impulse) velocity = velocity + force;
-        else this.force = this.force + force;
-    }
+    /// <summary>
+    /// An impulse changes the velocity at once (mass 1).
+    /// </summary>
+    public void AddForce(Vector3 force, ForceMode mode) => velocity = velocity + force;
 }
 
-public enum ForceMode { Force, Impulse }
+public enum ForceMode { Impulse }
 
 public class Collider : Component
 {
